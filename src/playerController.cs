@@ -147,4 +147,8 @@ public class playerController : MonoBehaviour
     {
         RequestInterstitial();
     }
+    void OnDestroy()
+    {
+        interstitial.Destroy();
+    }
 }

@@ -12,6 +12,7 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) => loaded = true;
         public bool IsLoaded() => loaded;
+        public void Destroy() => loaded = false;
         public void Show() => System.Console.WriteLine("ad: interstitial shown");
     }
 }

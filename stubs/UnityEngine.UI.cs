@@ -10,7 +10,7 @@ namespace UnityEngine.SceneManagement
     {
         public static void LoadScene(string sceneName)
         {
-            Engine.Components().ForEach(c => c.destroyed = true);
+            Engine.Components().ForEach(c => { Engine.Call(c, "OnDestroy"); c.destroyed = true; });
             Engine.objects.Clear();
             Engine.waiting.Clear();
             foreach (var o in Engine.scenes[sceneName]()) Engine.Add(o);

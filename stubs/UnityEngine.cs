@@ -116,7 +116,6 @@ public static class Engine
 
     public static List<Component> Components() => objects.SelectMany(o => o.components).ToList();
 
-    // Awake as it enters the scene, and Start before its first frame.
     public static GameObject Add(GameObject o)
     {
         objects.Add(o);

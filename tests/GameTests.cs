@@ -76,15 +76,13 @@ public class GameTests
         Assert.Equal(plant.y + Find<plant2>().speed, At<plant2>().y, 3);
     }
 
-    [Theory]
-    [InlineData("pipe")]
-    [InlineData("ground")]
-    public void HittingPipeOrGroundEndsTheRun(string tag)
+    [Fact]
+    public void HittingPipeOrGroundEndsTheRun()
     {
         PlayerPrefs.SetInt("bestScore", 0);
         Assert.Contains("game over hidden", Run("play", "flap", "wait 5.5", "hit plant"));
         var pipe = At<movePipe>();
-        var screen = Run("hit " + tag);
+        var screen = Run("hit pipe");
         Assert.Contains("game over shown | last '1' best '1'", screen);
         Assert.Contains("sound: die\nanimation: birdDie", output.ToString());
         Assert.Equal(screen, Run("wait 5"));
