@@ -5,7 +5,6 @@ using UnityEngine;
 public class NewBehaviourScript : MonoBehaviour
 {
     public GameObject pipe;   
-    float randomx;
     
     
     // Start is called before the first frame update
@@ -18,8 +17,7 @@ public class NewBehaviourScript : MonoBehaviour
     IEnumerator SpawnPipe()
     {
         // Each pipe waits a random 3 to 5 seconds, so spacing varies.
-        randomx = Random.Range(3f, 5f); 
-        yield return new WaitForSeconds(randomx);   
+        yield return new WaitForSeconds(Random.Range(3f, 5f));   
         // Keeps the prefab's own x and z; only height is randomised.
         Vector3 pos = pipe.transform.position;
         pos.y = Random.Range(-1.3f, 1.26f);

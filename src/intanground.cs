@@ -18,9 +18,8 @@ public class intanground : MonoBehaviour
     IEnumerator spawnGround()
     {
         yield return new WaitForSeconds(1.25f);
-        Vector3 pos = transform.position;
        
-        Instantiate(ground, pos, Quaternion.identity);
+        Instantiate(ground, transform.position, Quaternion.identity);
         StartCoroutine(spawnGround());
     }
 }

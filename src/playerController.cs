@@ -58,9 +58,8 @@ public class playerController : MonoBehaviour
         // rotate bird
         if(myBody.velocity.y > 0)
         {
-            float angle = 0;
             // Lerp clamps t to 0..1: rising at 2.5 tilts 30 degrees, and 5 or more caps at 60.
-            angle = Mathf.Lerp(0, 60, myBody.velocity.y / 5);
+            float angle = Mathf.Lerp(0, 60, myBody.velocity.y / 5);
             transform.rotation = Quaternion.Euler(0, 0, angle);
         }
         else if (myBody.velocity.y == 0)
@@ -69,9 +68,8 @@ public class playerController : MonoBehaviour
         }
         else if (myBody.velocity.y < 0)
         {
-            float angle = 0;
             // Falling at 5 or faster tilts the full -45 degrees.
-            angle = Mathf.Lerp(0, -45, -myBody.velocity.y / 5);
+            float angle = Mathf.Lerp(0, -45, -myBody.velocity.y / 5);
             transform.rotation = Quaternion.Euler(0, 0, angle);
         }
     }
