@@ -48,7 +48,7 @@ public static class Game
         var words = line.Trim().Split(' ');
         var player = Object.FindObjectOfType<playerController>();
         // Restart and Menu are on the game-over panel.
-        var buttons = player != null && panel.activeSelf ? gamecontroll.instan : null;
+        var buttons = player != null && panel.activeSelf ? gamecontroll.instance : null;
         switch (words[0])
         {
             case "play": Object.FindObjectOfType<menuControl>()?.PlayButton(); break;

@@ -6,20 +6,20 @@ public class gamecontroll : MonoBehaviour
     [SerializeField]
     private GameObject gameoverPanel;
 
-    public static gamecontroll instan;
+    public static gamecontroll instance;
     
     void Awake()
     {
-        makeInstan();
+        makeInstance();
     }
     
-    void makeInstan()
+    void makeInstance()
     {
-        // Only the first instance registers; a later one leaves instan pointing at the earlier
+        // Only the first instance registers; a later one leaves instance pointing at the earlier
         // object.
-        if(instan == null)
+        if(instance == null)
         {
-            instan = this;
+            instance = this;
         }
     }
 

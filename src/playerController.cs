@@ -93,9 +93,9 @@ public class playerController : MonoBehaviour
                 // Stops deltaTime movement and the spawners' WaitForSeconds.
                 Time.timeScale = 0;
             }
-            if (gamecontroll.instan != null)
+            if (gamecontroll.instance != null)
             {
-                gamecontroll.instan.ShowGameOver();
+                gamecontroll.instance.ShowGameOver();
             }
             gameOver();
             
