@@ -108,8 +108,8 @@ public class playerController : MonoBehaviour
     {
         lastScore.text = score.ToString();
         // The best score lives in PlayerPrefs under "bestScore" and reads as 0 when unset.
-        int bestScpre = PlayerPrefs.GetInt("bestScore", 0);
-        if (score > bestScpre)
+        int bestScore = PlayerPrefs.GetInt("bestScore", 0);
+        if (score > bestScore)
         {
             PlayerPrefs.SetInt("bestScore", score);
         }
