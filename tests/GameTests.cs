@@ -33,7 +33,7 @@ public class GameTests
         Run("play", "flap");
         Assert.Equal(0, Body.velocity.y);
         Assert.Contains("score '1'", Run("wait 0.02"));
-        Assert.Equal(4 - 9.81f * 0.02f, Body.velocity.y, 4);
+        Assert.Equal(4 - 9.81f * Engine.fixedStep, Body.velocity.y, 4);
         Assert.Contains("sound: flying", output.ToString());
         Assert.Contains("score '2'", Run("flap", "wait 0.02", "hit pipe", "flap", "wait 0.1"));
     }
