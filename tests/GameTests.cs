@@ -77,7 +77,7 @@ public class GameTests
     }
 
     [Fact]
-    public void HittingPipeOrGroundEndsTheRun()
+    public void HittingAPipeEndsTheRun()
     {
         PlayerPrefs.SetInt("bestScore", 0);
         Assert.Contains("game over hidden", Run("play", "flap", "wait 5.5", "hit plant"));
